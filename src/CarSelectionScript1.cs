@@ -189,14 +189,13 @@ public class CarSelectionScript1 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reads "Comp_Lock" and "Carotourus_Lock", not the "_Lock" keys used by Start and
-	/// Play_Btn_Selection.
+	/// Reads the same "_Lock" keys as Start and Play_Btn_Selection.
 	/// </summary>
 	public void LockDialogue_Btn(){
 	
 	    if(CurrentcarIndex == 1){
 		
-		 if(PlayerPrefs.GetString("Comp_Lock").Equals("Comp_Azad")){
+		 if(PlayerPrefs.GetString("RedTrain_Lock").Equals("Unlocked")){
 		
 		}else{
 		    
@@ -205,7 +204,7 @@ public class CarSelectionScript1 : MonoBehaviour {
 	
 	    }else if(CurrentcarIndex == 2){
 		
-		      if(PlayerPrefs.GetString("Carotourus_Lock").Equals("carotourus_azad")){
+		      if(PlayerPrefs.GetString("YellowTrain_Lock").Equals("Unlocked")){
 		
 		}
 		else{

@@ -55,6 +55,7 @@ public class PurchaseResults : MonoBehaviour
 
     public void Play_Purchase_Dialogue_Anim()
     {
-       
+        Purhase_Dialogue.SetActive(true);
+        Purchase_Dialogue_Anim.gameObject.GetComponent<Animation>().Play();
     }
 }
