@@ -185,7 +185,10 @@ public class LevelTests : EngineTest
         pose.Handle_Anim("sit");
         Assert.Equal(new[] { false, false, true }, new[] { animator.GetBool("Idle"), animator.GetBool("Walk"), animator.GetBool("Sit") });
         Assert.Equal(127, pose.transform.localEulerAngles.y);
-        pose.Handle_Anim("dance");
+        pose.transform.localEulerAngles = new Vector3();
+        pose.Handle_Anim("idle");
+        Assert.Equal(new[] { true, false, false }, new[] { animator.GetBool("Idle"), animator.GetBool("Walk"), animator.GetBool("Sit") });
+        Assert.Equal(127, pose.transform.localEulerAngles.y);
         pose.Walk_Run();
         Assert.Equal(new[] { false, true, false }, new[] { animator.GetBool("Idle"), animator.GetBool("Walk"), animator.GetBool("Sit") });
 

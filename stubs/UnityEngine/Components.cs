@@ -12,8 +12,12 @@ namespace UnityEngine
         {
             get
             {
-                GameObject go = FrameLoop.scene.Find(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>().enabled);
-                return go == null ? null : go.GetComponent<Camera>();
+                foreach (GameObject go in FrameLoop.scene)
+                {
+                    Camera camera = go.GetComponent<Camera>();
+                    if (camera != null && camera.enabled && go.tag == "MainCamera" && go.activeInHierarchy) return camera;
+                }
+                return null;
             }
         }
     }
