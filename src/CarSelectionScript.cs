@@ -138,7 +138,7 @@ public class CarSelectionScript : MonoBehaviour
     {
         if (Item_Buttons[Current_Item_Index].Item_Status == true)
         {
-            PlayerPrefs.SetString("SelectedCArs", All_Items[Current_Item_Index].gameObject.name);
+            PlayerPrefs.SetString("SelectedCArs_Name", All_Items[Current_Item_Index].gameObject.name);
             PlayerPrefs.SetInt("SelectedCArs", Current_Item_Index);
             PlayerPrefs.Save();
             Loading_image.SetActive(true);

@@ -189,7 +189,7 @@ public class CurrentCash : MonoBehaviour {
 		        Manage_coins_donor(Current_Purchasing_Obj.Free_Coins_Amount);
 		        Debug.Log("vall"+val);
 		       
-		       }else {
+		       }else if(Current_Purchasing_Obj != null) {
 		       
 		       foreach(GameObject Lock_Image_Objs in Current_Purchasing_Obj.LockingChild_Images) {
 	

@@ -19,7 +19,6 @@ public class TrafficCollision : MonoBehaviour {
 			if(this.gameObject.name.Equals("waterPlane"))
 			{
 				Debug.Log("water Collision");
-				GameObject.Find("GameController").GetComponent<GameController>().SendMessage("LevelFailed");
 			}
 			else
 			{

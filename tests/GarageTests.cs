@@ -63,6 +63,7 @@ public class GarageTests : EngineTest
         garage.Items[1].Item_Status = true;
         garage.Selector.PlayBtn();
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedCArs"));
+        Assert.Equal(garage.Selector.All_Items[1].name, PlayerPrefs.GetString("SelectedCArs_Name"));
         Assert.True(garage.Selector.Loading_image.activeSelf);
         Assert.False(garage.Selector.All_Items[1].transform.parent.gameObject.activeSelf);
         Frames(0.25f);
@@ -175,6 +176,8 @@ public class GarageTests : EngineTest
     public void A_watched_video_gives_free_coins_or_unlocks_the_item()
     {
         All_Ads_Manager.videoWatched = true;
+        garage.Shop.WatchRewardedVideo_Ad();
+        Assert.Equal(500, PlayerPrefs.GetFloat("TotalCoins"));
         Items_ coins = garage.Items[2];
         coins.Is_Get_Free_Coins_By_video = true;
         coins.Free_Coins_Amount = 200;

@@ -40,9 +40,11 @@ public class TrafficTests : EngineTest
     {
         GameObject water = SceneBuilder.Obj("waterPlane");
         water.AddComponent<TrafficCollision>();
+        FailCount fails = level.Controller.gameObject.AddComponent<FailCount>();
         Frames(0.25f);
         water.SendMessage("OnCollisionEnter", trainHit);
         Assert.True(level.Controller.FailDialouge.activeSelf);
+        Assert.Equal(1, fails.count);
         Frames(2);
         Assert.Equal("GameOver", PlayerPrefs.GetString("LevelEnd"));
     }
@@ -67,4 +69,11 @@ public class TrafficTests : EngineTest
         wall.transform.position = SceneBuilder.At(4);
         Assert.False(ray.CheckForHit());
     }
+}
+
+/// <summary>Counts the LevelFailed messages that reach the GameController's object.</summary>
+class FailCount : MonoBehaviour
+{
+    public int count;
+    void LevelFailed() { count++; }
 }
