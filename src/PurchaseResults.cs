@@ -18,8 +18,6 @@ public class PurchaseResults : MonoBehaviour
     /// </summary>
     public void Fulfill(Product product)
     {
-        var coinsToGrant = 0;
-
         // A null product changes nothing and logs nothing.
         if (product != null)
         {
